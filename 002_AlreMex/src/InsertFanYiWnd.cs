@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Microsoft.Office.Tools.Word;
 using Microsoft.Office.Interop.Word;
 using Microsoft.Office.Core;
 using System.Timers;

@@ -9,7 +9,7 @@ namespace AlreMex
 
         private System.Windows.Forms.Button Closes;
         private System.Windows.Forms.Button Okbutton;
-        private AlreMex.ExTextBox updateContent;
+        private global::AlreMex.ExTextBox updateContent;
 
         // <summary>
         // 清理所有正在使用的资源。
@@ -41,7 +41,7 @@ namespace AlreMex
             this.Closes = new System.Windows.Forms.Button();
             System.Windows.Forms.Button ImageButton = new System.Windows.Forms.Button();
             System.Windows.Forms.Label updateTip = new System.Windows.Forms.Label();
-            this.updateContent = new AlreMex.ExTextBox();
+            this.updateContent = new global::AlreMex.ExTextBox();
             this.Okbutton = new System.Windows.Forms.Button();
             System.Windows.Forms.TableLayoutPanel titleLayout = new System.Windows.Forms.TableLayoutPanel();
             System.Windows.Forms.TableLayoutPanel contentLayout = new System.Windows.Forms.TableLayoutPanel();

@@ -135,8 +135,8 @@ namespace AlreMex
             }).Start();
             detialWnd.SetRows(m_iRow + 1);
             this.Hide();
-            detialWnd.ShowWnd(this.FYResult.Text, this.Left, this.Top,this.Height);
-            detialWnd.SetTgtText(m_strText);
+            detialWnd.ShowWnd(m_strText, this.Left, this.Top,this.Height);
+            detialWnd.SetTgtText(this.FYResult.Text);
         }
     }
 }

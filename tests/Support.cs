@@ -1,0 +1,128 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>One WinForms thread with a message loop for every test, as the host has.</summary>
+    public static class Ui
+    {
+        private static Control marshal;
+
+        static Ui()
+        {
+            ManualResetEvent ready = new ManualResetEvent(false);
+            Thread thread = new Thread(() =>
+            {
+                marshal = new Control();
+                IntPtr handle = marshal.Handle;
+                ready.Set();
+                Application.Run();
+            }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            ready.WaitOne();
+        }
+
+        public static T Run<T>(Func<T> f) { return (T)marshal.Invoke(f); }
+        public static void Run(Action a) { marshal.Invoke(a); }
+        public static void Post(Action a) { marshal.BeginInvoke(a); }
+
+        public static T Form<T>() where T : Form
+        {
+            T form = null;
+            Assert.True(WaitFor(() => (form = Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible)) != null), typeof(T).Name + " did not open");
+            return form;
+        }
+
+        public static T Find<T>(Control parent, string name) where T : Control
+        {
+            return Run(() => (T)parent.Controls.Find(name, true).First());
+        }
+
+        public static bool WaitFor(Func<bool> condition, int ms = 15000)
+        {
+            for (DateTime end = DateTime.Now.AddMilliseconds(ms); DateTime.Now < end; Thread.Sleep(100))
+            {
+                if (Run(condition)) return true;
+            }
+            return false;
+        }
+    }
+
+    /// <summary>The services stand-in, in-process, reached as a proxy like http_proxy does.</summary>
+    public static class Net
+    {
+        public static readonly Services.StandIn Services;
+        private static readonly WebProxy proxy;
+
+        static Net()
+        {
+            int port = FreePort();
+            Services = new Services.StandIn(port, System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "resultui"));
+            proxy = new WebProxy("http://127.0.0.1:" + port);
+            WebRequest.DefaultWebProxy = proxy;
+        }
+
+        public static void Up() { WebRequest.DefaultWebProxy = proxy; }
+
+        /// <summary>As with the stand-in stopped: the proxy port answers nothing.</summary>
+        public static void Down() { WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + FreePort()); }
+
+        private static int FreePort()
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+    }
+
+    /// <summary>The add-in loaded in the Word stand-in, as ./start.sh does.</summary>
+    public static class Host
+    {
+        public const string RegKey = @"Software\Galsadex\OfficeAddIns\AlreMex";
+        public static readonly string Version = typeof(AlreMex.AlreMex).Assembly.GetName().Version.ToString();
+
+        /// <summary>Starts the host with the document text; lastVersion is what the registry holds (null: first start).</summary>
+        public static WordHost.HostWindow Start(string text, string lastVersion = "current")
+        {
+            Net.Up();
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(RegKey))
+            {
+                if (lastVersion == null) key.DeleteValue("Version", false);
+                else key.SetValue("Version", lastVersion == "current" ? Version : lastVersion);
+            }
+            foreach (Form f in Ui.Run(() => Application.OpenForms.Cast<Form>().ToList())) Ui.Run(() => f.Close());
+            return Ui.Run(() =>
+            {
+                WordHost.HostWindow w = new WordHost.HostWindow(text, new AlreMex.AlreMex());
+                w.Show();
+                return w;
+            });
+        }
+
+        public static AlreMex.YdWordRibbonBar Ribbon(this WordHost.HostWindow w)
+        {
+            return (AlreMex.YdWordRibbonBar)w.AddIn.Ribbons[0];
+        }
+
+        public static AlreMex.YdSyntaxCheckPane Pane(this WordHost.HostWindow w)
+        {
+            return (AlreMex.YdSyntaxCheckPane)w.AddIn.CustomTaskPanes[0].Control;
+        }
+
+        public static string Text(this WordHost.HostWindow w)
+        {
+            return Ui.Run(() => w.Application.ActiveDocument.Range().Text);
+        }
+    }
+}
