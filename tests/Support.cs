@@ -19,16 +19,18 @@ namespace Tests
         static Ui()
         {
             ManualResetEvent ready = new ManualResetEvent(false);
+            Control control = null;
             Thread thread = new Thread(() =>
             {
-                marshal = new Control();
-                IntPtr handle = marshal.Handle;
+                control = new Control();
+                IntPtr handle = control.Handle;
                 ready.Set();
                 Application.Run();
             }) { IsBackground = true };
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             ready.WaitOne();
+            marshal = control;
         }
 
         public static T Run<T>(Func<T> f) { return (T)marshal.Invoke(f); }
@@ -92,14 +94,17 @@ namespace Tests
         public const string RegKey = @"Software\Galsadex\OfficeAddIns\AlreMex";
         public static readonly string Version = typeof(AlreMex.AlreMex).Assembly.GetName().Version.ToString();
 
-        /// <summary>Starts the host with the document text; lastVersion is what the registry holds (null: first start).</summary>
-        public static WordHost.HostWindow Start(string text, string lastVersion = "current")
+        public const string Keep = "keep";
+
+        /// <summary>Starts the host with the document text; lastVersion is the version the registry holds
+        /// (by default this one; null: a first start; Keep: as the last start left it).</summary>
+        public static WordHost.HostWindow Start(string text, string lastVersion = "")
         {
             Net.Up();
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(RegKey))
             {
                 if (lastVersion == null) key.DeleteValue("Version", false);
-                else key.SetValue("Version", lastVersion == "current" ? Version : lastVersion);
+                else if (lastVersion != Keep) key.SetValue("Version", lastVersion == "" ? Version : lastVersion);
             }
             foreach (Form f in Ui.Run(() => Application.OpenForms.Cast<Form>().ToList())) Ui.Run(() => f.Close());
             return Ui.Run(() =>

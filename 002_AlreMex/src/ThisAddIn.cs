@@ -58,7 +58,8 @@ namespace AlreMex
             }
             else if (strLastVersion != strVersion)
             {
-                string strLogPath = Path.Combine(Path.GetDirectoryName(typeof(AlreMex).Assembly.Location), "UpdateLog.txt");
+                // CodeBase, not Location: the add-in's runtime loads a shadow copy.
+                string strLogPath = Path.Combine(Path.GetDirectoryName(new Uri(typeof(AlreMex).Assembly.CodeBase).LocalPath), "UpdateLog.txt");
                 new UpdatePopupWnd().ShowWnd(File.ReadAllLines(strLogPath).Where(l => l.Length > 0).ToList());
             }
         }

@@ -1,0 +1,52 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Tests
+{
+    public class StartupTests
+    {
+        [Fact]
+        public void FirstStartShowsTheInstallPopupOnceAndItsButtonOpensTheTab()
+        {
+            WordHost.HostWindow host = Host.Start("", lastVersion: null);
+            AlreMex.InstallPopupWnd popup = Ui.Form<AlreMex.InstallPopupWnd>();
+            Ui.Run(() => Ui.Find<Button>(popup, "GotoDetail").PerformClick());
+
+            Assert.True(Ui.WaitFor(() => !popup.Visible));
+            Assert.Equal("YdWordBar", Ui.Run(() => host.SelectedTab));
+
+            Host.Start("", Host.Keep);
+            Ui.Run(() => { });
+            Assert.DoesNotContain(Ui.Run(() => Application.OpenForms.OfType<AlreMex.InstallPopupWnd>().Any(f => f.Visible)), new[] { true });
+        }
+
+        [Fact]
+        public void AChangedVersionShowsTheUpdatePopupWithTheLog()
+        {
+            Host.Start("", "0.9.0.0");
+            AlreMex.UpdatePopupWnd popup = Ui.Form<AlreMex.UpdatePopupWnd>();
+
+            string[] log = File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UpdateLog.txt"));
+            Assert.Equal(string.Join(Environment.NewLine, log), Ui.Run(() => Ui.Find<TextBox>(popup, "updateContent").Text));
+            Ui.Run(() => Ui.Find<Button>(popup, "Okbutton").PerformClick());
+            Assert.True(Ui.WaitFor(() => !popup.Visible));
+        }
+
+        [Fact]
+        public void TheWebFrontArrivesAndIsUnpackedForThePane()
+        {
+            string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Galsadex", "OfficeAddIns", Host.Version);
+            if (Directory.Exists(folder)) Directory.Delete(folder, true);
+
+            Host.Start("");
+            string page = Path.Combine(folder, "resultui", "index.html");
+
+            // Mono's WebBrowser has no engine, so the opened page itself can't be seen here.
+            Assert.True(Ui.WaitFor(() => File.Exists(page)), "the page was not unpacked");
+            Assert.Equal(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "resultui", "index.html")), File.ReadAllText(page));
+        }
+    }
+}
