@@ -115,6 +115,13 @@ namespace Tests
             });
         }
 
+        /// <summary>Clicks a ribbon button as the user does: on its tab.</summary>
+        public static void ClickRibbon(this WordHost.HostWindow w, string button)
+        {
+            w.ActivateTab("YdWordBar");
+            w.RibbonButton(button).PerformClick();
+        }
+
         public static AlreMex.YdWordRibbonBar Ribbon(this WordHost.HostWindow w)
         {
             return (AlreMex.YdWordRibbonBar)w.AddIn.Ribbons[0];
