@@ -16,7 +16,7 @@ namespace Tests
             Ui.Run(() => Ui.Find<Button>(popup, "GotoDetail").PerformClick());
 
             Assert.True(Ui.WaitFor(() => !popup.Visible));
-            Assert.Equal("YdWordBar", Ui.Run(() => host.SelectedTab));
+            Assert.Equal("YdWordBar", host.SelectedTab());
 
             Host.Start("", Host.Keep);
             Ui.Run(() => { });

@@ -119,7 +119,23 @@ namespace Tests
         public static void ClickRibbon(this WordHost.HostWindow w, string button)
         {
             w.ActivateTab("YdWordBar");
-            w.RibbonButton(button).PerformClick();
+            ((Button)w.Controls.Find(button, true).First()).PerformClick();
+        }
+
+        public static string SelectedTab(this WordHost.HostWindow w)
+        {
+            return Ui.Run(() => w.Controls.OfType<TabControl>().First().SelectedTab.Name);
+        }
+
+        /// <summary>The user's typing in the document.</summary>
+        public static void Type(this WordHost.HostWindow w, int at, string text)
+        {
+            Ui.Run(() =>
+            {
+                RichTextBox box = w.Controls.OfType<RichTextBox>().First();
+                box.Select(at, 0);
+                box.SelectedText = text;
+            });
         }
 
         public static AlreMex.YdWordRibbonBar Ribbon(this WordHost.HostWindow w)

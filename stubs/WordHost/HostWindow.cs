@@ -89,20 +89,6 @@ namespace WordHost
 
         void IRibbonUI.Invalidate() { }
 
-        public Button RibbonButton(string name)
-        {
-            return (Button)ribbonTabs.Controls.Find(name, true).First();
-        }
-
-        public string SelectedTab { get { return ribbonTabs.SelectedTab.Name; } }
-
-        /// <summary>The user's typing: replaces the changed part of the document.</summary>
-        public void Type(int start, int end, string text)
-        {
-            docBox.Select(start, end - start);
-            docBox.SelectedText = text;
-        }
-
         private void DocBox_TextChanged(object sender, EventArgs e)
         {
             if (rendering) return;
