@@ -124,7 +124,7 @@ namespace AlreMex
         private void SyntaxCheckWnd_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
             float scale = Globals.Ribbons.YdWordRibbonBar.GetDpiScale();
-            SyntaxCheckWnd.Document.Body.Style = string.Format("zoom:{0})", scale);
+            SyntaxCheckWnd.Document.Body.Style = string.Format("zoom:{0}", scale);
             SyntaxCheckWnd.Visible = false;
 
         }
