@@ -227,9 +227,12 @@ namespace AlreMex
                             int iStart = block.iBeginPos + (int)error["startPos"];
                             string strOrg = (string)error["orgChunk"];
                             string strType = (string)error["type"];
-                            if (m_ignoreItems.Contains(Tuple.Create(iStart, strOrg, strType)))
+                            lock (m_lock)
                             {
-                                continue;
+                                if (m_ignoreItems.Contains(Tuple.Create(iStart, strOrg, strType)))
+                                {
+                                    continue;
+                                }
                             }
                             int key = result.Count;
                             result.Add(key, Tuple.Create(strOrg, (string)error["reason"], (string)error["correctChunk"], iStart, strType, (string)error["subType"]));
@@ -317,13 +320,19 @@ namespace AlreMex
         // 忽略：同一位置的同一错误不再标出
         public void RemoveIgnoreItem(int iPos, string strText, string strType)
         {
-            m_ignoreItems.Add(Tuple.Create(iPos, strText, strType));
+            lock (m_lock)
+            {
+                m_ignoreItems.Add(Tuple.Create(iPos, strText, strType));
+            }
         }
 
         // 撤销忽略
         public void AddIgnoreItem(int iPos, string strText, string strType)
         {
-            m_ignoreItems.Remove(Tuple.Create(iPos, strText, strType));
+            lock (m_lock)
+            {
+                m_ignoreItems.Remove(Tuple.Create(iPos, strText, strType));
+            }
         }
 
         public void UpdateMarkErrorInfo(List<Tuple<int, int, string, string>> markInfo)
