@@ -8,15 +8,18 @@ namespace Tests
 {
     public class StartupTests
     {
-        [Fact]
-        public void FirstStartShowsTheInstallPopupOnceAndItsButtonOpensTheTab()
+        [Theory]
+        [InlineData("GotoDetail")]
+        [InlineData("PayClose")]
+        public void FirstStartShowsTheInstallPopupOnceAndItsButtonsHandWordBack(string button)
         {
             WordHost.HostWindow host = Host.Start("", lastVersion: null);
             AlreMex.InstallPopupWnd popup = Ui.Form<AlreMex.InstallPopupWnd>();
-            Ui.Run(() => Ui.Find<Button>(popup, "GotoDetail").PerformClick());
+            Ui.Run(() => Ui.Find<Button>(popup, button).PerformClick());
 
             Assert.True(Ui.WaitFor(() => !popup.Visible));
-            Assert.Equal("YdWordBar", host.SelectedTab());
+            Assert.True(Ui.WaitFor(() => host.Enabled), "Word's window stays disabled after the popup");
+            if (button == "GotoDetail") Assert.Equal("YdWordBar", host.SelectedTab());
 
             Host.Start("", Host.Keep);
             Ui.Run(() => { });

@@ -18,19 +18,21 @@ namespace AlreMex
 
         public void ShowWnd()
         {
-            // Blocks until a button hides the form; hiding a modal form ends ShowDialog.
+            // Blocks until a button closes the form; only closing, not hiding alone, enables Word's window again.
             this.ShowDialog();
         }
 
         private void PopupClose_Click(object sender, EventArgs e)
         {
             this.Hide();
+            this.Close();
         }
 
         private void GotoDetail_Click(object sender, EventArgs e)
         {
             // Hide first so the keystrokes below reach Word, not this popup.
             this.Hide();
+            this.Close();
             //按版本显示功能描述
             if (Globals.Ribbons.YdWordRibbonBar.IsWord2007())
             {
