@@ -154,7 +154,7 @@ namespace Services
                     JArray paragraphs = new JArray(doc.Page(page).Select(p => new JObject { ["src"] = p, ["tgt"] = translator.TranslateText(p, doc.From, doc.To) }));
                     return Json(new JObject { ["errorCode"] = 0, ["page"] = page, ["pageCount"] = doc.PageCount, ["paragraphs"] = paragraphs });
                 case "/doc/gendoc":
-                    doc.Generated = Docx.Build(doc.Paragraphs.Select(p => translator.TranslateText(p, doc.From, doc.To)));
+                    doc.Generated = TranslatedDocx(doc);
                     return Json(new JObject { ["errorCode"] = 0 });
                 case "/doc/paystatus/query":
                     return Json(new JObject { ["errorCode"] = 0, ["paid"] = doc.Paid });
@@ -174,10 +174,15 @@ namespace Services
                         return Json(Error(402, "not paid"));
                     }
                     type = "application/vnd.openxmlformats-officedocument.wordprocessingml.document";
-                    return doc.Generated ?? Docx.Build(doc.Paragraphs.Select(p => translator.TranslateText(p, doc.From, doc.To)));
+                    return doc.Generated ?? TranslatedDocx(doc);
             }
             status = 404;
             return Json(Error(404, "no such service"));
+        }
+
+        private byte[] TranslatedDocx(Document doc)
+        {
+            return Docx.Build(doc.Paragraphs.Select(p => translator.TranslateText(p, doc.From, doc.To)));
         }
 
         private static JObject Error(int code, string message)
