@@ -42,6 +42,8 @@ namespace Tests
         public void TheWebFrontArrivesAndIsUnpackedForThePane()
         {
             string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Galsadex", "OfficeAddIns", Host.Version);
+            // An earlier start may still be unpacking its download into the folder.
+            Assert.True(Host.WebFront.Wait(15000), "an earlier start's web front never arrived");
             if (Directory.Exists(folder)) Directory.Delete(folder, true);
 
             Host.Start("");

@@ -2,7 +2,9 @@ using System;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
@@ -96,6 +98,9 @@ namespace Tests
 
         public const string Keep = "keep";
 
+        /// <summary>Done once every start's web front download has ended and the add-in has handled it.</summary>
+        public static Task WebFront = Task.FromResult(0);
+
         /// <summary>Starts the host with the document text; lastVersion is the version the registry holds
         /// (by default this one; null: a first start; Keep: as the last start left it).</summary>
         public static WordHost.HostWindow Start(string text, string lastVersion = "")
@@ -110,6 +115,10 @@ namespace Tests
             return Ui.Run(() =>
             {
                 WordHost.HostWindow w = new WordHost.HostWindow(text, new AlreMex.AlreMex());
+                // Added after the add-in's own handler, so it runs once that one has unpacked the page.
+                TaskCompletionSource<int> handled = new TaskCompletionSource<int>();
+                ((WebClient)typeof(AlreMex.AlreMex).GetField("m_engine", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(w.AddIn)).DownloadDataCompleted += (s, e) => handled.TrySetResult(0);
+                WebFront = Task.WhenAll(WebFront, handled.Task);
                 w.Show();
                 return w;
             });
