@@ -93,7 +93,6 @@ namespace Tests
     /// <summary>The add-in loaded in the Word stand-in, as ./start.sh does.</summary>
     public static class Host
     {
-        public const string RegKey = @"Software\Galsadex\OfficeAddIns\AlreMex";
         public static readonly string Version = typeof(AlreMex.AlreMex).Assembly.GetName().Version.ToString();
 
         public const string Keep = "keep";
@@ -106,7 +105,7 @@ namespace Tests
         public static WordHost.HostWindow Start(string text, string lastVersion = "")
         {
             Net.Up();
-            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(RegKey))
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(AlreMex.AlreMex.s_strRegKey))
             {
                 if (lastVersion == null) key.DeleteValue("Version", false);
                 else if (lastVersion != Keep) key.SetValue("Version", lastVersion == "" ? Version : lastVersion);
