@@ -5,6 +5,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using DalsaTro;
 using Newtonsoft.Json.Linq;
@@ -70,18 +71,36 @@ namespace Tests
         }
 
         [Fact]
-        public void UploadForFanyiWorksTwiceOnOneEngine()
+        public void AnAsyncUploadRefusedWhileOneRunsLeavesTheNextUploadIntact()
         {
             BlockingCollection<UploadDataCompletedEventArgs> done = new BlockingCollection<UploadDataCompletedEventArgs>();
             engine.UploadDataCompleted += (s, e) => done.Add(e);
+            byte[] file = File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "sample.docx"));
+            Action fanyi = () => engine.UploadForFanyi("我爱你。", "zh-CHS", "en", "1");
+            Action document = () => engine.UploadDocumentForTranslateAsync("sample.docx", file, "en", "zh-CHS", true);
 
-            foreach (string[] pair in new[] { new[] { "我爱你。", "I love you." }, new[] { "你好", "Hello" } })
+            foreach (Tuple<Action, string> upload in new[] { Tuple.Create(fanyi, "I love you."), Tuple.Create(document, "^[0-9a-f]{32}$") })
             {
-                engine.UploadForFanyi(pair[0], "zh-CHS", "en", "1");
+                // A proxy that never answers keeps the first upload running, so the second is refused.
+                TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
+                silent.Start();
+                WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port);
                 UploadDataCompletedEventArgs e;
+                // On the UI thread, as the add-in calls it.
+                Ui.Run(() =>
+                {
+                    upload.Item1();
+                    Assert.Throws<NotSupportedException>(upload.Item1);
+                    engine.CancelAsync();
+                });
+                Assert.True(done.TryTake(out e, 15000) && e.Cancelled);
+                silent.Stop();
+
+                Net.Up();
+                Ui.Run(upload.Item1);
                 Assert.True(done.TryTake(out e, 15000));
                 Assert.Null(e.Error);
-                Assert.Contains(pair[1], Encoding.UTF8.GetString(e.Result));
+                Assert.Matches(upload.Item2, Encoding.UTF8.GetString(e.Result));
             }
         }
 

@@ -51,7 +51,7 @@ namespace DalsaTro
             string url = GetUploadUrl(strFileName, strSrcLang, strDstLang, bParseAll);
             string bound = GetPostBoundary();
             byte[] postData = GetUploadData(strFileName, fileContent, bound);
-            Headers.Add(HttpRequestHeader.ContentType, "multipart/form-data; boundary=" + bound);
+            Headers[HttpRequestHeader.ContentType] = "multipart/form-data; boundary=" + bound;
             UploadDataAsync(new Uri(url), "POST", postData);
         }
 
@@ -59,7 +59,7 @@ namespace DalsaTro
         {
             string strUrl = GetFanyiUrl(content, from, to, id);
 
-            Headers.Add(HttpRequestHeader.ContentType, "application/x-www-form-urlencoded");
+            Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
             
 
             // 构造发送内容
@@ -469,6 +469,8 @@ namespace DalsaTro
 
             request.ContentLength = data.Length;
             request.CookieContainer = cookie;
+            // A caller that asks for gzip gets the answer unpacked.
+            request.AutomaticDecompression = DecompressionMethods.GZip;
 
             foreach (KeyValuePair<string, string> header in headers)
             {

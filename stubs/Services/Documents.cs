@@ -38,12 +38,17 @@ namespace Services
 
     public static class Multipart
     {
-        /// <summary>The first part's content: what lies between its blank line and the closing boundary.</summary>
-        public static byte[] FileContent(byte[] body)
+        /// <summary>The first part's content: what lies between its blank line and the closing boundary
+        /// that the Content-Type names; null where the body does not start with that boundary.</summary>
+        public static byte[] FileContent(string contentType, byte[] body)
         {
             string latin = Encoding.GetEncoding("ISO-8859-1").GetString(body);
-            int boundaryEnd = latin.IndexOf("\r\n");
-            string boundary = latin.Substring(0, boundaryEnd);
+            Match named = Regex.Match(contentType ?? "", "^multipart/form-data; *boundary=([^;,]+)");
+            string boundary = "--" + named.Groups[1].Value;
+            if (!named.Success || !latin.StartsWith(boundary + "\r\n"))
+            {
+                return null;
+            }
             int start = latin.IndexOf("\r\n\r\n") + 4;
             int end = latin.IndexOf("\r\n" + boundary, start);
             return body.Skip(start).Take(end - start).ToArray();

@@ -83,7 +83,7 @@ namespace Services
                 }
                 else if ((url.Host == "translate.example" && path.StartsWith("/doctrans/")) || url.Host == "doctrans-debug.example")
                 {
-                    answer = DocTrans(path.Replace("/doctrans/", "/"), query, body, ref status, ref type);
+                    answer = DocTrans(path.Replace("/doctrans/", "/"), query, context.Request.ContentType, body, ref status, ref type);
                 }
                 else if (url.Host == "updates.example" && path.EndsWith("/resultui.zip"))
                 {
@@ -110,6 +110,16 @@ namespace Services
                     answer = Json(Error(404, "no such service"));
                 }
 
+                // As a real server does, a client that accepts gzip gets the answer compressed.
+                if ((context.Request.Headers["Accept-Encoding"] ?? "").Contains("gzip"))
+                {
+                    using (MemoryStream ms = new MemoryStream())
+                    {
+                        using (GZipStream gzip = new GZipStream(ms, CompressionMode.Compress)) gzip.Write(answer, 0, answer.Length);
+                        answer = ms.ToArray();
+                    }
+                    response.AddHeader("Content-Encoding", "gzip");
+                }
                 response.StatusCode = status;
                 response.ContentType = type;
                 response.ContentLength64 = answer.Length;
@@ -123,11 +133,17 @@ namespace Services
             response.Close();
         }
 
-        private byte[] DocTrans(string path, NameValueCollection query, byte[] body, ref int status, ref string type)
+        private byte[] DocTrans(string path, NameValueCollection query, string contentType, byte[] body, ref int status, ref string type)
         {
             if (path == "/doc/upload")
             {
-                Document upload = new Document(query["filename"], Multipart.FileContent(body), query["from"], query["to"]);
+                byte[] file = Multipart.FileContent(contentType, body);
+                if (file == null)
+                {
+                    status = 400;
+                    return Json(Error(400, "no file part"));
+                }
+                Document upload = new Document(query["filename"], file, query["from"], query["to"]);
                 string key = Guid.NewGuid().ToString("N");
                 documents[key] = upload;
                 type = "text/plain; charset=utf-8";
