@@ -138,12 +138,20 @@ namespace Tests
             Assert.True(Ui.WaitFor(() => Net.Services.LogLines.Any(l => l.Contains("action=check_unfold") && l.Contains("&id=" + id) && l.Contains("word_version=16.0"))));
         }
 
-        // A table, hyperlink, shape or comment before an error moves its underline in the document.
+        private class FloatShapes : Shapes
+        {
+            public FloatShapes(Shape shape) { items.Add(shape); }
+        }
+
+        // A table, hyperlink, shape or comment before an error moves its underline in the document,
+        // and accepting the error replaces the underlined text.
         [Theory]
         [InlineData("table", 13)]      // past 2 + 3, by 10 - (2 + 3) + 2
         [InlineData("hyperlink", 12)]  // past 2 + 3, by 9 - 3
         [InlineData("shape", 8)]       // by 6 - 2 - 1, less 1
+        [InlineData("shape and anchor", 9)]  // by 6 - 2 - 1, less 1; then at 8, past the anchor at 7, by 1
         [InlineData("comment", 7)]     // past the comment's end, by 1
+        [InlineData("comment around", 6)]    // inside the comment's scope: not moved
         public void PositionInfosMoveTheUnderline(string kind, int expected)
         {
             WordHost.HostWindow host = Host.Start(new string('x', expected) + "teh xx");
@@ -159,11 +167,15 @@ namespace Tests
                 if (kind == "table") pane.SetTableInfo(new Dictionary<int, Tuple<int, int, int>> { [0] = Tuple.Create(2, 10, 3) });
                 if (kind == "hyperlink") pane.SetHyperLinkInfo(new Dictionary<int, Tuple<int, int, int, string>> { [0] = Tuple.Create(2, 9, 3, "http://a.example") });
                 if (kind == "shape") pane.ResetShapeInfo(doc.Shapes, doc.InlineShapes, new Dictionary<int, Tuple<int, int, int>> { [0] = Tuple.Create(2, 6, 1) });
+                if (kind == "shape and anchor") pane.ResetShapeInfo(new FloatShapes(new Shape { Anchor = doc.Range(7, 8) }), doc.InlineShapes, new Dictionary<int, Tuple<int, int, int>> { [0] = Tuple.Create(2, 6, 1) });
                 if (kind == "comment") pane.SetCommentInfo(new List<Tuple<int, int>> { Tuple.Create(2, 4) });
+                if (kind == "comment around") pane.SetCommentInfo(new List<Tuple<int, int>> { Tuple.Create(2, 8) });
                 pane.SetItems(new Dictionary<int, Tuple<string, string, string, int, string, string>> { [0] = Tuple.Create("teh", "拼写错误", "the", 6, "typo", "1") }, true);
             });
 
             Assert.Equal(WdColor.wdColorRed, Mark(host, "teh"));
+            Ui.Run(() => pane.userAction(Action("teh", "the", "accept", "typo", 6)));
+            Assert.Equal(new string('x', expected) + "the xx", host.Text());
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -33,7 +34,15 @@ namespace Tests
             AlreMex.UpdatePopupWnd popup = Ui.Form<AlreMex.UpdatePopupWnd>();
 
             string[] log = File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UpdateLog.txt"));
-            Assert.Equal(string.Join(Environment.NewLine, log), Ui.Run(() => Ui.Find<TextBox>(popup, "updateContent").Text));
+            TextBox content = Ui.Find<TextBox>(popup, "updateContent");
+            Assert.Equal(string.Join(Environment.NewLine, log), Ui.Run(() => content.Text));
+
+            // The wheel moves the caret a line down and keeps its column, here the first.
+            Ui.Run(() => content.SelectionStart = 0);
+            Ui.Run(() => typeof(Control).GetMethod("OnMouseWheel", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(content, new object[] { new MouseEventArgs(MouseButtons.None, 0, 0, 0, -120) }));
+            Assert.NotEqual(0, Ui.Run(() => content.SelectionStart));
+            Assert.Equal(Ui.Run(() => content.GetFirstCharIndexOfCurrentLine()), Ui.Run(() => content.SelectionStart));
             Ui.Run(() => Ui.Find<Button>(popup, "Okbutton").PerformClick());
             Assert.True(Ui.WaitFor(() => !popup.Visible));
         }

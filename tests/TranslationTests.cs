@@ -51,6 +51,11 @@ namespace Tests
             Assert.True(Ui.WaitFor(() => Ui.Find<Label>(wnd, "errorLable").Visible));
             Assert.Equal("", Ui.Run(() => tgt.Text));
             Ui.Run(() => Ui.Find<Button>(wnd, "cancle").PerformClick());
+
+            // A window closed before its two seconds are up leaves no timer running.
+            wnd = OpenInsertWindow(host);
+            Ui.Run(() => Ui.Find<Button>(wnd, "cancle").PerformClick());
+            Assert.False(Ui.Run(() => ((System.Timers.Timer)typeof(AlreMex.InsertFanYiWnd).GetField("tRealTimeFY", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(wnd)).Enabled));
         }
 
         [Fact]

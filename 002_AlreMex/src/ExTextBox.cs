@@ -42,11 +42,11 @@ namespace AlreMex {
                         TextRenderer.DrawText(g, Placeholder, this.Font, this.ClientRectangle, PlaceholderColor, this.BackColor, TextFormatFlags.Default);
         }
 
-        private bool ShouldSerializeHintColor() {
+        private bool ShouldSerializePlaceholderColor() {
             return PlaceholderColor != SystemColors.GrayText;
         }
 
-        private void ResetHintColor() {
+        private void ResetPlaceholderColor() {
             PlaceholderColor = SystemColors.GrayText;
         }
     }

@@ -274,6 +274,7 @@ namespace AlreMex
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Text = "InsertFanYiWnd";
             this.Load += new System.EventHandler(this.InsertFanYiWnd_Load);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.InsertFanYiWnd_FormClosed);
             this.Activated += new System.EventHandler(this.InsertFanYiWnd_Activated);
             this.Deactivate += new System.EventHandler(this.InsertFanYiWnd_Deactivate);
             this.contentLayout.ResumeLayout(false);

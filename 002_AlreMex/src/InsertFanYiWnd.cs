@@ -51,9 +51,16 @@ namespace AlreMex
 
         private void InsertFanYiWnd_Load(object sender, EventArgs e)
         {
+            // Elapsed then runs on this window's thread, where its text boxes may be read.
+            tRealTimeFY.SynchronizingObject = this;
             tRealTimeFY.Start();
             tRealTimeFY.Enabled = true;
             tRealTimeFY.Elapsed += new ElapsedEventHandler(tRealTimeFY_Elapsed);
+        }
+
+        private void InsertFanYiWnd_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            tRealTimeFY.Dispose();
         }
 
         private void tRealTimeFY_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
@@ -155,9 +162,8 @@ namespace AlreMex
             {
                 int charIndex = OrgText.GetFirstCharIndexOfCurrentLine();
                 int lineNo = OrgText.GetLineFromCharIndex(charIndex);
-                // This is the caret column plus one: a line starting at 10 with the caret at 13
-                // gives 4.
-                int oldCaret = OrgText.SelectionStart - charIndex + 1;
+                // This is the caret column: a line starting at 10 with the caret at 13 gives 3.
+                int oldCaret = OrgText.SelectionStart - charIndex;
                 if (lineNo > 0)
                 {
                     //此行的首字符的SelectionStart
@@ -174,7 +180,7 @@ namespace AlreMex
                 int lineNo = OrgText.GetLineFromCharIndex(charIndex);
                 // Line index of the last character, which is the last line.
                 int sumNo = OrgText.GetLineFromCharIndex(OrgText.Text.Length);
-                int oldCaret = OrgText.SelectionStart - charIndex + 1;
+                int oldCaret = OrgText.SelectionStart - charIndex;
                 if (lineNo < sumNo)
                 {
                     //此行的首字符的SelectionStart
@@ -194,7 +200,7 @@ namespace AlreMex
             {
                 int charIndex = TgtText.GetFirstCharIndexOfCurrentLine();
                 int lineNo = TgtText.GetLineFromCharIndex(charIndex);
-                int oldCaret = TgtText.SelectionStart - charIndex + 1;
+                int oldCaret = TgtText.SelectionStart - charIndex;
                 if (lineNo > 0)
                 {
                     //此行的首字符的SelectionStart
@@ -210,7 +216,7 @@ namespace AlreMex
                 int charIndex = TgtText.GetFirstCharIndexOfCurrentLine();
                 int lineNo = TgtText.GetLineFromCharIndex(charIndex);
                 int sumNo = TgtText.GetLineFromCharIndex(TgtText.Text.Length);
-                int oldCaret = TgtText.SelectionStart - charIndex + 1;
+                int oldCaret = TgtText.SelectionStart - charIndex;
                 if (lineNo < sumNo)
                 {
                     //此行的首字符的SelectionStart

@@ -57,7 +57,7 @@ namespace AlreMex
             {
                 int firstCharIndex = updateContent.GetFirstCharIndexOfCurrentLine();
                 int currentLine = updateContent.GetLineFromCharIndex(firstCharIndex);
-                int targetPosInLine = updateContent.SelectionStart - firstCharIndex + 1;
+                int targetPosInLine = updateContent.SelectionStart - firstCharIndex;
                 if (currentLine > 0)
                 {
                     int previousLineIndex = updateContent.GetFirstCharIndexFromLine(currentLine - 1);
@@ -71,7 +71,7 @@ namespace AlreMex
                 int currentLine = updateContent.GetLineFromCharIndex(firstCharIndex);
                 // The line holding the final character index is the last line.
                 int lastLine = updateContent.GetLineFromCharIndex(updateContent.Text.Length);
-                int targetPosInLine = updateContent.SelectionStart - firstCharIndex + 1;
+                int targetPosInLine = updateContent.SelectionStart - firstCharIndex;
                 if (currentLine < lastLine)
                 {
                     int previousLineIndex = updateContent.GetFirstCharIndexFromLine(currentLine + 1);

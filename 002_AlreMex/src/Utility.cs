@@ -60,9 +60,10 @@ namespace AlreMex
                 var imgBase64Perfix = string.Format("data:image/{0};base64,", imgFormat.ToLower());
                 result = imgBase64Perfix + result;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = ex.Message;
+                // An empty text, not the error message, tells the caller that nothing came out.
+                result = "";
                 return result;
             }
 

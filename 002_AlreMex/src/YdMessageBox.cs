@@ -361,7 +361,10 @@ namespace AlreMex
 
         private void SetButtonActiveState(Button btn, bool bActive)
         {
-            btn.BackgroundImage = Utility.ResizeImage(bActive ? Properties.Resources.MbBtnActive : Properties.Resources.MbBtn, btn.Size);
+            Image old = btn.BackgroundImage;
+            using (Image source = bActive ? Properties.Resources.MbBtnActive : Properties.Resources.MbBtn)
+                btn.BackgroundImage = Utility.ResizeImage(source, btn.Size);
+            old.Dispose();
             btn.ForeColor = bActive ? Color.FromArgb(255, 255, 255) : Color.FromArgb(102, 102, 102);
         }
 

@@ -31,6 +31,11 @@ namespace AlreMex
         /// is the number of errors in that sentence. Keys are shared with syntaxcheckResult.
         /// </summary>
         private Dictionary<int, Tuple<int, int, string, int, int>> syntaxcheckInfo = new Dictionary<int, Tuple<int, int, string, int, int>>();
+        /// <summary>
+        /// Guards syntaxcheckResult and syntaxcheckInfo: UpdateErrorInfo shifts them on a worker task
+        /// while the page's next accept or undo changes them on the UI thread.
+        /// </summary>
+        private readonly object m_resultLock = new object();
         private Dictionary<int, Tuple<int, int, int>> syntaxtableInfo = new Dictionary<int, Tuple<int, int, int>>();
         private Dictionary<int, Tuple<int, int, int, string>> syntaxcheckHyperlinkInfo = new Dictionary<int, Tuple<int, int, int, string>>();
         private Shapes floatShape = null;
@@ -69,7 +74,7 @@ namespace AlreMex
             }
 
             // Reading Handle forces the window handle to be created on the UI thread now.
-            // UpdateErrorInfo later calls this.Invoke from a worker task, and Invoke needs an
+            // UpdateErrorInfo later calls this.BeginInvoke from a worker task, and BeginInvoke needs an
             // existing handle.
             IntPtr iHandle = this.Handle;
         }
@@ -115,7 +120,9 @@ namespace AlreMex
         public void SetupUiForDpi()
         {
             //计算DPI值,动态设置图片的大小
-            float scale = System.Drawing.Graphics.FromHwnd(Handle).DpiX / 96.0f;
+            System.Drawing.Graphics g = System.Drawing.Graphics.FromHwnd(Handle);
+            float scale = g.DpiX / 96.0f;
+            g.Dispose();
             System.Drawing.Size imageSize = new System.Drawing.Size();
             imageSize.Width = (int)(24 * scale + 0.5);
             imageSize.Height = (int)(24 * scale + 0.5);
@@ -230,44 +237,47 @@ namespace AlreMex
 
             // Each recorded slot is either accepted or ignored. Untouched slots have both flags
             // false.
-            foreach (KeyValuePair<int, Tuple<int, int, string, int, int>> kvp in syntaxcheckInfo)
+            lock (m_resultLock)
             {
-                if (kvp.Value.Item1 == start && kvp.Value.Item2 == end)
+                foreach (KeyValuePair<int, Tuple<int, int, string, int, int>> kvp in syntaxcheckInfo)
                 {
-                    foreach (JToken token in userActionSeq)
+                    if (kvp.Value.Item1 == start && kvp.Value.Item2 == end)
                     {
-                        if (token["orgSent"].ToString() == kvp.Value.Item3)
+                        foreach (JToken token in userActionSeq)
                         {
-                            int cur = kvp.Value.Item4 - 1;
-                            token["errorPosInfos"][cur] = accept;
-                            return;
+                            if (token["orgSent"].ToString() == kvp.Value.Item3)
+                            {
+                                int cur = kvp.Value.Item4 - 1;
+                                token["errorPosInfos"][cur] = accept;
+                                return;
+                            }
                         }
-                    }
 
-                    JObject item = new JObject();
-                    item["orgSent"] = kvp.Value.Item3;
-                    if (kvp.Value.Item5 == 1)
-                    {
-                        item["errorPosInfos"] = new JArray
+                        JObject item = new JObject();
+                        item["orgSent"] = kvp.Value.Item3;
+                        if (kvp.Value.Item5 == 1)
                         {
-                            accept
-                        };
-                    }
-                    else
-                    {
-                        JArray arr = new JArray();
-                        // This fills Item5 - 1 neutral slots and then inserts the recorded one.
-                        // For example, Item5 = 3 and Item4 = 2 give [neutral, recorded, neutral].
-                        for (int i = 0; i < kvp.Value.Item5 - 1; i++)
-                        {
-                            arr.Add(Ignore);
+                            item["errorPosInfos"] = new JArray
+                            {
+                                accept
+                            };
                         }
-                        arr.Insert(kvp.Value.Item4 - 1, accept);
+                        else
+                        {
+                            JArray arr = new JArray();
+                            // This fills Item5 - 1 neutral slots and then inserts the recorded one.
+                            // For example, Item5 = 3 and Item4 = 2 give [neutral, recorded, neutral].
+                            for (int i = 0; i < kvp.Value.Item5 - 1; i++)
+                            {
+                                arr.Add(Ignore);
+                            }
+                            arr.Insert(kvp.Value.Item4 - 1, accept);
 
-                        item["errorPosInfos"] = arr;
+                            item["errorPosInfos"] = arr;
+                        }
+
+                        userActionSeq.Add(item);
                     }
-
-                    userActionSeq.Add(item);
                 }
             }
         }
@@ -588,18 +598,21 @@ namespace AlreMex
             part1["data"] = part5;
             part1["status"] = "result";
             part1["bEnd"] = bEnd;
-            foreach (KeyValuePair<int, Tuple<string, string, string, int, string, string>> kp in syntaxcheckResult)
+            lock (m_resultLock)
             {
-                JObject light = new JObject();
-                light["type"] = kp.Value.Item5;
-                light["new_sub_error_type"] = int.Parse(kp.Value.Item6);
-                light["orgChunk"] = kp.Value.Item1;
-                light["correctChunk"] = kp.Value.Item3;
-                light["reason"] = kp.Value.Item2;
-                light["startPos"] = kp.Value.Item4;
-                // The end is derived from the flagged text's length, not passed in.
-                light["endPos"] = kp.Value.Item4 + kp.Value.Item1.Length;
-                part5.Add(light);
+                foreach (KeyValuePair<int, Tuple<string, string, string, int, string, string>> kp in syntaxcheckResult)
+                {
+                    JObject light = new JObject();
+                    light["type"] = kp.Value.Item5;
+                    light["new_sub_error_type"] = int.Parse(kp.Value.Item6);
+                    light["orgChunk"] = kp.Value.Item1;
+                    light["correctChunk"] = kp.Value.Item3;
+                    light["reason"] = kp.Value.Item2;
+                    light["startPos"] = kp.Value.Item4;
+                    // The end is derived from the flagged text's length, not passed in.
+                    light["endPos"] = kp.Value.Item4 + kp.Value.Item1.Length;
+                    part5.Add(light);
+                }
             }
             part1["dpi"] = (float)m_dpi;
             CallJsFunc("showResult", new string[] { part1.ToString() });
@@ -682,22 +695,25 @@ namespace AlreMex
             // The offset is computed from the checked-text position before the edit.
             int buff = GetBuffer(startPos);
 
-            foreach (KeyValuePair<int, Tuple<string, string, string, int, string, string>> kp in syntaxcheckResult)
+            lock (m_resultLock)
             {
-                if (kp.Value.Item1 == orgChunk && kp.Value.Item4 == startPos && kp.Value.Item4 + kp.Value.Item1.Length == endPos)
+                foreach (KeyValuePair<int, Tuple<string, string, string, int, string, string>> kp in syntaxcheckResult)
                 {
-                    int end = kp.Value.Item4 + kp.Value.Item1.Length;
-                    doc.Range(kp.Value.Item4 + buff, end + buff).Underline = WdUnderline.wdUnderlineNone;
-                    // On ignore, the range text is written back with the flagged text itself.
-                    doc.Range(kp.Value.Item4 + buff, end + buff).Text
-                        = bAccepted ? kp.Value.Item3 : kp.Value.Item1;
-                    // Removing from the dictionary inside the foreach is only allowed because the
-                    // loop breaks right after. Another MoveNext would throw.
-                    syntaxcheckResult.Remove(kp.Key);
-                    preKey = kp.Key;
-                    preItem = kp.Value;
-                    Globals.Ribbons.YdWordRibbonBar.reSetRealTimeContent();
-                    break;
+                    if (kp.Value.Item1 == orgChunk && kp.Value.Item4 == startPos && kp.Value.Item4 + kp.Value.Item1.Length == endPos)
+                    {
+                        int end = kp.Value.Item4 + kp.Value.Item1.Length;
+                        doc.Range(kp.Value.Item4 + buff, end + buff).Underline = WdUnderline.wdUnderlineNone;
+                        // On ignore, the range text is written back with the flagged text itself.
+                        doc.Range(kp.Value.Item4 + buff, end + buff).Text
+                            = bAccepted ? kp.Value.Item3 : kp.Value.Item1;
+                        // Removing from the dictionary inside the foreach is only allowed because the
+                        // loop breaks right after. Another MoveNext would throw.
+                        syntaxcheckResult.Remove(kp.Key);
+                        preKey = kp.Key;
+                        preItem = kp.Value;
+                        Globals.Ribbons.YdWordRibbonBar.reSetRealTimeContent();
+                        break;
+                    }
                 }
             }
 
@@ -715,7 +731,7 @@ namespace AlreMex
                 v.iEnd = endPos;
                 v.iBuffer = iBuffer;
                 // This runs off the UI thread. UpdateErrorInfo goes back to the UI thread through
-                // Invoke to refresh the page.
+                // BeginInvoke to refresh the page.
                 Task.Factory.StartNew(obj =>
                 {
                     param p = (param)obj;
@@ -761,7 +777,7 @@ namespace AlreMex
             {
                 foreach (Tuple<int, int> kvd in commentInfo)
                 {
-                    if (start + npos > kvd.Item1)//増減(插入一个字符才+1, delete不算)
+                    if (start + npos > kvd.Item2)//増減(插入一个字符才+1, delete不算)
                     {
                         npos++;
                     }
@@ -812,7 +828,7 @@ namespace AlreMex
                 foreach (Microsoft.Office.Interop.Word.Shape ns in floatShape)
                 {
                     Microsoft.Office.Interop.Word.Range r = ns.Anchor;
-                    if (start + nonShape >= r.Start)
+                    if (start + npos + nonShape >= r.Start)
                     {
                         nonShape += (r.End - r.Start);
                     }
@@ -867,49 +883,52 @@ namespace AlreMex
             // A zero shift changes nothing, and the hyperlink refresh is skipped too.
             if (buffer == 0) return;
             //更新syntaxcheckResult
-            List<int> needUpdateKey = new List<int>();
-            foreach (KeyValuePair<int, Tuple<string, string, string, int, string, string>> kp in syntaxcheckResult)
+            lock (m_resultLock)
             {
-                // Only items starting strictly after the edited end are moved. The edited item
-                // itself has already been removed.
-                if (kp.Value.Item4 > iUpdatePos)
+                List<int> needUpdateKey = new List<int>();
+                foreach (KeyValuePair<int, Tuple<string, string, string, int, string, string>> kp in syntaxcheckResult)
                 {
-                    needUpdateKey.Add(kp.Key);
+                    // Only items starting strictly after the edited end are moved. The edited item
+                    // itself has already been removed.
+                    if (kp.Value.Item4 > iUpdatePos)
+                    {
+                        needUpdateKey.Add(kp.Key);
+                    }
                 }
-            }
 
-            if (needUpdateKey.Count > 0)
-            {
-                List<Tuple<int, int>> lPos = new List<Tuple<int, int>>();
-                List<Tuple<int, int, string, string>> lInfo = new List<Tuple<int, int, string, string>>();
-                // The keys are collected first because assigning through the indexer while
-                // enumerating syntaxcheckResult would invalidate the enumerator. Every key shifted
-                // here must also exist in syntaxcheckInfo, or the lookup throws
-                // KeyNotFoundException.
-                foreach (int ikey in needUpdateKey)
+                if (needUpdateKey.Count > 0)
                 {
-                    Tuple<string, string, string, int, string, string> v = syntaxcheckResult[ikey];
-                    syntaxcheckResult[ikey] = Tuple.Create<string, string, string, int, string, string>(v.Item1, v.Item2, v.Item3, v.Item4 + buffer, v.Item5, v.Item6);
-                    Tuple<int, int, string, int,int> p = syntaxcheckInfo[ikey];
-                    syntaxcheckInfo[ikey] = Tuple.Create<int, int, string, int, int>(p.Item1 + buffer, p.Item2 + buffer, p.Item3, p.Item4, p.Item5);
+                    List<Tuple<int, int>> lPos = new List<Tuple<int, int>>();
+                    List<Tuple<int, int, string, string>> lInfo = new List<Tuple<int, int, string, string>>();
+                    // The keys are collected first because assigning through the indexer while
+                    // enumerating syntaxcheckResult would invalidate the enumerator. Every key shifted
+                    // here must also exist in syntaxcheckInfo, or the lookup throws
+                    // KeyNotFoundException.
+                    foreach (int ikey in needUpdateKey)
+                    {
+                        Tuple<string, string, string, int, string, string> v = syntaxcheckResult[ikey];
+                        syntaxcheckResult[ikey] = Tuple.Create<string, string, string, int, string, string>(v.Item1, v.Item2, v.Item3, v.Item4 + buffer, v.Item5, v.Item6);
+                        Tuple<int, int, string, int,int> p = syntaxcheckInfo[ikey];
+                        syntaxcheckInfo[ikey] = Tuple.Create<int, int, string, int, int>(p.Item1 + buffer, p.Item2 + buffer, p.Item3, p.Item4, p.Item5);
 
-                    int iErrorPos = v.Item4 + buffer;
-                    int ipos = GetBuffer(iErrorPos);
-                    int iStart = iErrorPos + ipos;
-                    int iEnd = iStart + v.Item1.Length;
-                    lPos.Add(Tuple.Create<int, int>(iStart, iEnd));
-                    lInfo.Add(Tuple.Create<int,int,string,string>(iStart, iEnd, v.Item1, v.Item5));
+                        int iErrorPos = v.Item4 + buffer;
+                        int ipos = GetBuffer(iErrorPos);
+                        int iStart = iErrorPos + ipos;
+                        int iEnd = iStart + v.Item1.Length;
+                        lPos.Add(Tuple.Create<int, int>(iStart, iEnd));
+                        lInfo.Add(Tuple.Create<int,int,string,string>(iStart, iEnd, v.Item1, v.Item5));
+                    }
+                    MethodInvoker mi = new MethodInvoker(() =>
+                    {
+                        SetItems(syntaxcheckResult, true, false);
+                    });
+                    // SetItems runs on the UI thread, where the WebBrowser must be used. BeginInvoke
+                    // does not wait for it: SetItems takes the lock that this worker holds.
+                    this.BeginInvoke(mi);
+
+                    Globals.Ribbons.YdWordRibbonBar.AddClearPos(lPos);
+                    Globals.Ribbons.YdWordRibbonBar.AddMarkPos(lInfo);
                 }
-                MethodInvoker mi = new MethodInvoker(() =>
-                {
-                    SetItems(syntaxcheckResult, true, false);
-                });
-                // Invoke blocks this worker until SetItems has run on the UI thread, where the
-                // WebBrowser must be used.
-                this.Invoke(mi);
-
-                Globals.Ribbons.YdWordRibbonBar.AddClearPos(lPos);
-                Globals.Ribbons.YdWordRibbonBar.AddMarkPos(lInfo);
             }
             // This runs after every non-zero shift, even when no item moved.
             Globals.Ribbons.YdWordRibbonBar.GetHyperlinksInfo(); //超链接处理
@@ -936,7 +955,10 @@ namespace AlreMex
             Globals.Ribbons.YdWordRibbonBar.UpdateClearPos(clearPos);
             Globals.Ribbons.YdWordRibbonBar.reSetRealTimeContent();
             // The item returns under its original key. Add throws if that key is already present.
-            syntaxcheckResult.Add(preKey, preItem);
+            lock (m_resultLock)
+            {
+                syntaxcheckResult.Add(preKey, preItem);
+            }
             Globals.Ribbons.YdWordRibbonBar.UpdateDocText();
             Globals.Ribbons.YdWordRibbonBar.AddIgnoreItem(start + buffer, preItem.Item1, preItem.Item5);
 

@@ -62,15 +62,19 @@ namespace AlreMex
         {
             InsertFanYiWnd wnd = m_insertWnd;
             m_strFanyiText = strText;
-            try
+            // 请求在后台进行，不阻塞翻译窗口
+            Task.Factory.StartNew(() =>
             {
-                string strResult = m_engine.GetTranslateResult(strText, strFrom, strTo);
-                wnd.BeginInvoke(new MethodInvoker(() => wnd.ShowResult(strResult)));
-            }
-            catch (WebException)
-            {
-                wnd.BeginInvoke(new MethodInvoker(wnd.ShowDisNetLabel));
-            }
+                try
+                {
+                    string strResult = m_engine.GetTranslateResult(strText, strFrom, strTo);
+                    wnd.BeginInvoke(new MethodInvoker(() => wnd.ShowResult(strResult)));
+                }
+                catch (WebException)
+                {
+                    wnd.BeginInvoke(new MethodInvoker(wnd.ShowDisNetLabel));
+                }
+            });
         }
 
         public void InsertText(string strText)

@@ -72,7 +72,10 @@ namespace AlreMex
                 return;
             }
             System.Drawing.Font Font = new System.Drawing.Font("微软雅黑", 12);
-            System.Drawing.SizeF size = this.CreateGraphics().MeasureString(result, Font);
+            System.Drawing.Graphics g = this.CreateGraphics();
+            System.Drawing.SizeF size = g.MeasureString(result, Font);
+            g.Dispose();
+            Font.Dispose();
             // Text narrower than 420 always counts as one row; width 500 gives remainder 80, not
             // over 250, so one row.
             m_iRow = ((size.Width % 420 > size.Width / 2) ? (int)(size.Width / 420 + 1) : (int)(size.Width / 420));
