@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -33,8 +32,7 @@ namespace Tests
             Assert.Equal(DialogResult.OK, Answer(box => SendKeys.SendWait("{RIGHT}{LEFT}{ENTER}")));
             Assert.Equal(DialogResult.Abort, Answer(box => Ui.Find<Button>(box, "YdMbClose").PerformClick()));
             // Mono's SendKeys delivers no Escape under X11, so the key comes in as the form receives it.
-            Assert.Equal(DialogResult.Abort, Answer(box => typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(box, new object[] { new KeyEventArgs(Keys.Escape) })));
+            Assert.Equal(DialogResult.Abort, Answer(box => Ui.Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Escape))));
         }
     
         [Fact]

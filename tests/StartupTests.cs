@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -39,8 +38,7 @@ namespace Tests
 
             // The wheel moves the caret a line down and keeps its column, here the first.
             Ui.Run(() => content.SelectionStart = 0);
-            Ui.Run(() => typeof(Control).GetMethod("OnMouseWheel", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(content, new object[] { new MouseEventArgs(MouseButtons.None, 0, 0, 0, -120) }));
+            Ui.Raise(content, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 0, 0, -120));
             Assert.NotEqual(0, Ui.Run(() => content.SelectionStart));
             Assert.Equal(Ui.Run(() => content.GetFirstCharIndexOfCurrentLine()), Ui.Run(() => content.SelectionStart));
             Ui.Run(() => Ui.Find<Button>(popup, "Okbutton").PerformClick());

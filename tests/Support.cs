@@ -39,6 +39,13 @@ namespace Tests
         public static void Run(Action a) { marshal.Invoke(a); }
         public static void Post(Action a) { marshal.BeginInvoke(a); }
 
+        /// <summary>Delivers an input event to the control as the control receives it, for the input that
+        /// Mono can't send under X11 (a mouse click or wheel on a control, Escape).</summary>
+        public static void Raise(Control control, string handler, EventArgs e)
+        {
+            Run(() => typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e }));
+        }
+
         public static T Form<T>() where T : Form
         {
             T form = null;

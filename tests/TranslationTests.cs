@@ -73,8 +73,7 @@ namespace Tests
             AlreMex.simpleFYWnd popup = Ui.Form<AlreMex.simpleFYWnd>();
             Assert.Equal("I love you.", Ui.Find<Label>(popup, "FYResult").Text);
             Button edit = Ui.Find<Button>(popup, "ToEdit");
-            Ui.Run(() => typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(edit, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) }));
+            Ui.Raise(edit, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
 
             AlreMex.ModifyFYWnd modify = Ui.Form<AlreMex.ModifyFYWnd>();
             Assert.False(Ui.Run(() => popup.Visible));
