@@ -5,9 +5,9 @@ set -euo pipefail
 args=("$1")
 [ $# -gt 1 ] && args+=("$(realpath "$2")")
 cd "$(dirname "$0")"
-[ -f 001_DalsaTro/example/bin/Debug/net48/Example.exe ] && [ -f stubs/Services/bin/Debug/net48/Services.exe ] || dotnet build AlreMex.slnx -v q
+[ -f DalsaTro/example/bin/Debug/net48/Example.exe ] && [ -f stubs/Services/bin/Debug/net48/Services.exe ] || dotnet build AlreMex.slnx -v q
 port=${SERVICES_PORT:-8642}
-mono stubs/Services/bin/Debug/net48/Services.exe "$port" 002_AlreMex/resultui >/dev/null &
+mono stubs/Services/bin/Debug/net48/Services.exe "$port" AlreMex/resultui >/dev/null &
 trap 'kill $!' EXIT
 sleep 1
-http_proxy=http://127.0.0.1:$port mono 001_DalsaTro/example/bin/Debug/net48/Example.exe "${args[@]}"
+http_proxy=http://127.0.0.1:$port mono DalsaTro/example/bin/Debug/net48/Example.exe "${args[@]}"

@@ -7,7 +7,7 @@ args=()
 cd "$(dirname "$0")"
 [ -f stubs/WordHost/bin/Debug/net48/WordHost.exe ] || dotnet build AlreMex.slnx -v q
 port=${SERVICES_PORT:-8642}
-mono stubs/Services/bin/Debug/net48/Services.exe "$port" 002_AlreMex/resultui &
+mono stubs/Services/bin/Debug/net48/Services.exe "$port" AlreMex/resultui &
 trap 'kill $!' EXIT
 sleep 1
 http_proxy=http://127.0.0.1:$port mono stubs/WordHost/bin/Debug/net48/WordHost.exe "${args[@]}"
