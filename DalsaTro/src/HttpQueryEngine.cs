@@ -186,9 +186,7 @@ namespace DalsaTro
             Trace.Assert(strSuffix.Length > 2);
             strSuffix = strSuffix.Substring(1);       // 去掉文件名后缀的点
 
-            string strUrl = GetUploadUrl();
-            
-            return string.Format(strUrl, strSrcLang, strDstLang, strSuffix, HttpUtility.UrlEncode(strFileName), bParseAll.ToString());
+            return string.Format(GetUploadUrl(), strSrcLang, strDstLang, strSuffix, HttpUtility.UrlEncode(strFileName), bParseAll.ToString());
         }
 
         private byte[] GetUploadData(string strFileName, byte[] fileContent, string strBound)
@@ -235,9 +233,7 @@ namespace DalsaTro
         private string GetFanyiUrl(string content, string from, string to, string id)
         {
             // salt
-            DateTime d1 = DateTime.Now;
-            DateTime d2 = d1.ToUniversalTime();
-            TimeSpan ts = d2.Subtract(new DateTime(1970, 1, 1));
+            TimeSpan ts = DateTime.UtcNow.Subtract(new DateTime(1970, 1, 1));
             Int64 millisecs = (Int64)ts.TotalMilliseconds;
             string salt = millisecs.ToString();
 
@@ -320,7 +316,7 @@ namespace DalsaTro
         private const string s_strWebResourceUpdateUrl = "http://updates.example/cidian/update_res/PridetoAddIns/resultui.zip";
 
         private const string s_strBoundarySource = "-_1234567890abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ";
-        private const int s_nBoudaryLength = 16;
+        private const int s_nBoundaryLength = 16;
 
 
         /******************************************************************************************************************/
@@ -502,9 +498,9 @@ namespace DalsaTro
 
         private string GetPostBoundary()
         {
-            StringBuilder sb = new StringBuilder(s_nBoudaryLength);
+            StringBuilder sb = new StringBuilder(s_nBoundaryLength);
             Random ra = new Random();
-            for (int i = 0; i < s_nBoudaryLength; ++i) 
+            for (int i = 0; i < s_nBoundaryLength; ++i) 
             {
                 int ranNum = ra.Next(0, s_strBoundarySource.Length);
                 sb.Append(s_strBoundarySource[ranNum]);
