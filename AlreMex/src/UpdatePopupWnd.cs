@@ -74,8 +74,8 @@ namespace AlreMex
                 int targetPosInLine = updateContent.SelectionStart - firstCharIndex;
                 if (currentLine < lastLine)
                 {
-                    int previousLineIndex = updateContent.GetFirstCharIndexFromLine(currentLine + 1);
-                    updateContent.SelectionStart = previousLineIndex + targetPosInLine;
+                    int nextLineIndex = updateContent.GetFirstCharIndexFromLine(currentLine + 1);
+                    updateContent.SelectionStart = nextLineIndex + targetPosInLine;
                     updateContent.ScrollToCaret();
                 }
             }

@@ -57,14 +57,13 @@ namespace AlreMex
                 var imgFormat = new ImageFormatConverter().ConvertToString(img.RawFormat);
                 // The format name is lowercased to build a data URI prefix, for example
                 // "data:image/png;base64,".
-                var imgBase64Perfix = string.Format("data:image/{0};base64,", imgFormat.ToLower());
-                result = imgBase64Perfix + result;
+                var imgBase64Prefix = string.Format("data:image/{0};base64,", imgFormat.ToLower());
+                result = imgBase64Prefix + result;
             }
             catch (Exception)
             {
                 // An empty text, not the error message, tells the caller that nothing came out.
-                result = "";
-                return result;
+                return "";
             }
 
             return result;
@@ -86,10 +85,7 @@ namespace AlreMex
                 var strAppVer = a.Version.ToString();
 
                 System.Runtime.InteropServices.ComTypes.FILETIME ft = new System.Runtime.InteropServices.ComTypes.FILETIME();
-                ft.dwLowDateTime = 0;
-                ft.dwHighDateTime = 0;
-                long ltimeDateTime = 0;
-                ltimeDateTime = DateTime.Now.ToFileTimeUtc();
+                long ltimeDateTime = DateTime.Now.ToFileTimeUtc();
                 // Splits the 64-bit UTC file time (100-nanosecond ticks since 1601) into the two
                 // 32-bit halves of a FILETIME. For example 0x01D5_0000_8000_0000 gives a high half
                 // of 0x01D50000 and a low half of 0x80000000.
@@ -104,7 +100,7 @@ namespace AlreMex
                 // strLog is added straight after the rnd value with no separator and no escaping,
                 // so callers must pass it already URL-encoded and starting with "&".
                 string strUrl = s_strSendLogUrl + strRnd + strLog + "&id=" + Globals.Ribbons.YdWordRibbonBar.GetAppUniqueID() +
-                    "&" + "word_version=" + Globals.AlreMex.Application.Version + "&appver=" + strAppVer;
+                    "&word_version=" + Globals.AlreMex.Application.Version + "&appver=" + strAppVer;
 
                 HttpWebRequest req = (HttpWebRequest)HttpWebRequest.Create(strUrl);
                 req.Method = "GET";

@@ -392,7 +392,7 @@ namespace AlreMex
             else if (e.KeyCode == Keys.Left)
             {
                 // Left only acts when Cancel is highlighted; on Ok it changes nothing.
-                if (!(this.m_activeButtonTag == this.MbCancel.Tag.ToString()))
+                if (this.m_activeButtonTag != this.MbCancel.Tag.ToString())
                     return;
                 this.SetButtonActiveState(this.MbOk, true);
                 this.SetButtonActiveState(this.MbCancel, false);
@@ -400,7 +400,7 @@ namespace AlreMex
             }
             else if (e.KeyCode == Keys.Right)
             {
-                if (!(this.m_activeButtonTag == this.MbOk.Tag.ToString()))
+                if (this.m_activeButtonTag != this.MbOk.Tag.ToString())
                     return;
                 this.SetButtonActiveState(this.MbOk, false);
                 this.SetButtonActiveState(this.MbCancel, true);
@@ -439,7 +439,7 @@ namespace AlreMex
             Button button = sender as Button;
             // Hover only restyles the button that is not selected and never changes the selection,
             // so the keyboard choice stays lit.
-            if (!(this.m_activeButtonTag != button.Tag.ToString()))
+            if (this.m_activeButtonTag == button.Tag.ToString())
                 return;
             this.SetButtonActiveState(button, true);
         }
@@ -447,7 +447,7 @@ namespace AlreMex
         private void MbBtnMouseLeave(object sender, EventArgs e)
         {
             Button button = sender as Button;
-            if (!(this.m_activeButtonTag != button.Tag.ToString()))
+            if (this.m_activeButtonTag == button.Tag.ToString())
                 return;
             this.SetButtonActiveState(button, false);
         }

@@ -4,7 +4,6 @@ using Microsoft.Office.Interop.Word;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using AlreMex;
 using Word = Microsoft.Office.Interop.Word;
 using Newtonsoft.Json.Linq;
 using Task = System.Threading.Tasks.Task;
@@ -179,9 +178,9 @@ namespace AlreMex
             this.InlineShape = inlineShape;
         }
 
-        public void SetCommentInfo(List<Tuple<int, int>> commentShape)
+        public void SetCommentInfo(List<Tuple<int, int>> comments)
         {
-            this.commentInfo = commentShape;
+            this.commentInfo = comments;
         }
 
         public void ReSetActionSeq()
@@ -231,9 +230,9 @@ namespace AlreMex
                 { "isIgnored", !bAccepted }
             };
 
-            JObject Ignore = new JObject();
-            Ignore.Add("isAccepted", false );
-            Ignore.Add("isIgnored", false);
+            JObject untouched = new JObject();
+            untouched.Add("isAccepted", false );
+            untouched.Add("isIgnored", false);
 
             // Each recorded slot is either accepted or ignored. Untouched slots have both flags
             // false.
@@ -269,7 +268,7 @@ namespace AlreMex
                             // For example, Item5 = 3 and Item4 = 2 give [neutral, recorded, neutral].
                             for (int i = 0; i < kvp.Value.Item5 - 1; i++)
                             {
-                                arr.Add(Ignore);
+                                arr.Add(untouched);
                             }
                             arr.Insert(kvp.Value.Item4 - 1, accept);
 
@@ -520,11 +519,11 @@ namespace AlreMex
                     Microsoft.Office.Interop.Word.Document doc = Globals.AlreMex.Application.ActiveDocument;
                     foreach (Tuple<int, int, string, string> t in lTuples)
                     {
-                        string strIndex = doc.Range(t.Item1, t.Item2).Text;
+                        string strRangeText = doc.Range(t.Item1, t.Item2).Text;
                         // An item is underlined only if the document text at the mapped range
                         // still equals the flagged text. Items whose text was edited or shifted
                         // are skipped.
-                        if (strIndex != null && strIndex.CompareTo(t.Item3) == 0)
+                        if (strRangeText != null && strRangeText.CompareTo(t.Item3) == 0)
                         {
                             if (t.Item4 == "typo" || t.Item4 == "grammar")
                             {
@@ -574,15 +573,15 @@ namespace AlreMex
             }
 
             this.m_dpi = Globals.Ribbons.YdWordRibbonBar.GetDpiScale();
-            JObject part1 = new JObject();
-            JArray part5 = new JArray();
-            part1["code"] = 1000;
-            part1["errMsg"] = "";
-            part1["status"] = strStatus;
-            part1["data"] = part5;
-            part1["bEnd"] = bEnd;
-            part1["dpi"] = (float)m_dpi;
-            CallJsFunc("showResult", new string[] { part1.ToString() });
+            JObject allData = new JObject();
+            JArray data = new JArray();
+            allData["code"] = 1000;
+            allData["errMsg"] = "";
+            allData["status"] = strStatus;
+            allData["data"] = data;
+            allData["bEnd"] = bEnd;
+            allData["dpi"] = m_dpi;
+            CallJsFunc("showResult", new string[] { allData.ToString() });
         }
         /// <summary>
         /// The caller's dictionary is stored, not copied. Later Remove and Add calls in this pane
@@ -591,31 +590,31 @@ namespace AlreMex
         public void SetItems(Dictionary<int, Tuple<string, string, string, int, string, string>> lResult, bool bEnd, bool bMark = true)
         {
             this.syntaxcheckResult = lResult;
-            JObject part1 = new JObject();
-            JArray part5 = new JArray();
-            part1["code"] = 1000;
-            part1["errMsg"] = "";
-            part1["data"] = part5;
-            part1["status"] = "result";
-            part1["bEnd"] = bEnd;
+            JObject allData = new JObject();
+            JArray data = new JArray();
+            allData["code"] = 1000;
+            allData["errMsg"] = "";
+            allData["data"] = data;
+            allData["status"] = "result";
+            allData["bEnd"] = bEnd;
             lock (m_resultLock)
             {
                 foreach (KeyValuePair<int, Tuple<string, string, string, int, string, string>> kp in syntaxcheckResult)
                 {
-                    JObject light = new JObject();
-                    light["type"] = kp.Value.Item5;
-                    light["new_sub_error_type"] = int.Parse(kp.Value.Item6);
-                    light["orgChunk"] = kp.Value.Item1;
-                    light["correctChunk"] = kp.Value.Item3;
-                    light["reason"] = kp.Value.Item2;
-                    light["startPos"] = kp.Value.Item4;
+                    JObject item = new JObject();
+                    item["type"] = kp.Value.Item5;
+                    item["new_sub_error_type"] = int.Parse(kp.Value.Item6);
+                    item["orgChunk"] = kp.Value.Item1;
+                    item["correctChunk"] = kp.Value.Item3;
+                    item["reason"] = kp.Value.Item2;
+                    item["startPos"] = kp.Value.Item4;
                     // The end is derived from the flagged text's length, not passed in.
-                    light["endPos"] = kp.Value.Item4 + kp.Value.Item1.Length;
-                    part5.Add(light);
+                    item["endPos"] = kp.Value.Item4 + kp.Value.Item1.Length;
+                    data.Add(item);
                 }
             }
-            part1["dpi"] = (float)m_dpi;
-            CallJsFunc("showResult", new string[] { part1.ToString() });
+            allData["dpi"] = m_dpi;
+            CallJsFunc("showResult", new string[] { allData.ToString() });
 
             // UpdateErrorInfo passes bMark false so that the list is refreshed without underlining
             // again.
@@ -672,7 +671,7 @@ namespace AlreMex
             string orgChunk = jo.GetValue("orgChunk").ToString();
             string correctChunk = jo.GetValue("correctChunk").ToString();
             // Any opera value other than "accept" counts as ignore.
-            bool bAccepted = jo.GetValue("opera").ToString().CompareTo("accept") == 0 ? true : false;
+            bool bAccepted = jo.GetValue("opera").ToString().CompareTo("accept") == 0;
             string strType = jo.GetValue("type").ToString();
 
             preAction = new Tuple<int, int, bool, string, string>(startPos, endPos, bAccepted, orgChunk, correctChunk);
@@ -943,8 +942,7 @@ namespace AlreMex
             // accepted as "a lot" gives nowEnd 45 and end 44.
             int nowEnd = preItem.Item4 + (preAction.Item3 ? preItem.Item3.Length : preItem.Item1.Length);
             int end = preItem.Item4 + preItem.Item1.Length;
-            int buffer = 0;
-            buffer = GetBuffer(preItem.Item4);
+            int buffer = GetBuffer(preItem.Item4);
 
             doc.Range(start + buffer, nowEnd + buffer).Text = preItem.Item1;
             doc.Range(start + buffer, end + buffer).Underline = WdUnderline.wdUnderlineThick;

@@ -16,18 +16,18 @@ namespace AlreMex
         private int m_iLeft;
         private int m_iRow;
         private string m_strText;
-        private ModifyFYWnd detialWnd;
+        private ModifyFYWnd detailWnd;
         private float m_fDpi;
         private int m_handle;
         public simpleFYWnd()
         {
             m_strText = "";
-            detialWnd = new ModifyFYWnd();
+            detailWnd = new ModifyFYWnd();
             m_fDpi = 1.0f;
             // Reading Handle forces the native window to exist before it is shown; the value
             // itself is not kept.
             var handle = this.Handle;
-            detialWnd.Visible = false;
+            detailWnd.Visible = false;
             m_fDpi = Globals.Ribbons.YdWordRibbonBar.GetDpiScale();
         }
 
@@ -38,8 +38,7 @@ namespace AlreMex
 
         private int X_Dpi(int x)
         {
-            int aee= (int)(x*m_fDpi+0.5f);
-            return aee;
+            return (int)(x * m_fDpi + 0.5f);
         }
 
         private int remove_DpiY(int y)
@@ -49,33 +48,33 @@ namespace AlreMex
 
         public bool DetailWndShow()
         {
-            if (null == detialWnd)
+            if (null == detailWnd)
             {
                 return false;
             }
-            return detialWnd.Visible;
+            return detailWnd.Visible;
         }
 
         public void HideDetailWnd()
         {
-            if (null != detialWnd)
+            if (null != detailWnd)
             {
-                detialWnd.Close();
+                detailWnd.Close();
             }
         }
 
         public void ShowResult(string result)
         {
-            if(detialWnd.Visible)
+            if(detailWnd.Visible)
             {
-                detialWnd.SetTgtText(result);
+                detailWnd.SetTgtText(result);
                 return;
             }
-            System.Drawing.Font Font = new System.Drawing.Font("微软雅黑", 12);
+            System.Drawing.Font font = new System.Drawing.Font("微软雅黑", 12);
             System.Drawing.Graphics g = this.CreateGraphics();
-            System.Drawing.SizeF size = g.MeasureString(result, Font);
+            System.Drawing.SizeF size = g.MeasureString(result, font);
             g.Dispose();
-            Font.Dispose();
+            font.Dispose();
             // Text narrower than 420 always counts as one row; width 500 gives remainder 80, not
             // over 250, so one row.
             m_iRow = ((size.Width % 420 > size.Width / 2) ? (int)(size.Width / 420 + 1) : (int)(size.Width / 420));
@@ -136,10 +135,10 @@ namespace AlreMex
             {
                 Utility.SendLog("&action=check_translate_edite");
             }).Start();
-            detialWnd.SetRows(m_iRow + 1);
+            detailWnd.SetRows(m_iRow + 1);
             this.Hide();
-            detialWnd.ShowWnd(m_strText, this.Left, this.Top,this.Height);
-            detialWnd.SetTgtText(this.FYResult.Text);
+            detailWnd.ShowWnd(m_strText, this.Left, this.Top,this.Height);
+            detailWnd.SetTgtText(this.FYResult.Text);
         }
     }
 }
