@@ -94,7 +94,7 @@ namespace AlreMex
             //
             // LeftBorder
             //
-            LeftBorder.BackColor = System.Drawing.Color.FromArgb(((int)(230)), ((int)(230)), ((int)(230)));
+            LeftBorder.BackColor = System.Drawing.Color.FromArgb(230, 230, 230);
             LeftBorder.Dock = System.Windows.Forms.DockStyle.Fill;
             LeftBorder.Enabled = false;
             LeftBorder.FlatAppearance.BorderSize = 0;
@@ -109,7 +109,7 @@ namespace AlreMex
             //
             // RightBorder
             //
-            RightBorder.BackColor = System.Drawing.Color.FromArgb(((int)(230)), ((int)(230)), ((int)(230)));
+            RightBorder.BackColor = System.Drawing.Color.FromArgb(230, 230, 230);
             RightBorder.Dock = System.Windows.Forms.DockStyle.Fill;
             RightBorder.Enabled = false;
             RightBorder.FlatAppearance.BorderSize = 0;
@@ -124,7 +124,7 @@ namespace AlreMex
             //
             // TopBorder
             //
-            TopBorder.BackColor = System.Drawing.Color.FromArgb(((int)(230)), ((int)(230)), ((int)(230)));
+            TopBorder.BackColor = System.Drawing.Color.FromArgb(230, 230, 230);
             TopBorder.Dock = System.Windows.Forms.DockStyle.Fill;
             TopBorder.FlatAppearance.BorderSize = 0;
             TopBorder.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -137,7 +137,7 @@ namespace AlreMex
             //
             // BottomBorder
             //
-            BottomBorder.BackColor = System.Drawing.Color.FromArgb(((int)(230)), ((int)(230)), ((int)(230)));
+            BottomBorder.BackColor = System.Drawing.Color.FromArgb(230, 230, 230);
             BottomBorder.Dock = System.Windows.Forms.DockStyle.Fill;
             BottomBorder.Enabled = false;
             BottomBorder.FlatAppearance.BorderSize = 0;
@@ -234,7 +234,7 @@ namespace AlreMex
             //
             DescribeLabel.Dock = System.Windows.Forms.DockStyle.Fill;
             DescribeLabel.Font = new System.Drawing.Font("微软雅黑", 12F, System.Drawing.FontStyle.Bold);
-            DescribeLabel.ForeColor = System.Drawing.Color.FromArgb(((int)(247)), ((int)(67)), ((int)(77)));
+            DescribeLabel.ForeColor = System.Drawing.Color.FromArgb(247, 67, 77);
             DescribeLabel.Location = new System.Drawing.Point(0, 0);
             DescribeLabel.Margin = new System.Windows.Forms.Padding(42, 0, 42, 0);
             DescribeLabel.Name = "DescribeLabel";
@@ -269,10 +269,10 @@ namespace AlreMex
             this.GotoDetail.FlatAppearance.BorderSize = 0;
             this.GotoDetail.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.GotoDetail.Font = new System.Drawing.Font("微软雅黑", 10F);
-            this.GotoDetail.ForeColor = System.Drawing.Color.FromArgb(((int)(255)), ((int)(255)), ((int)(255)));
-            this.GotoDetail.FlatAppearance.BorderColor = System.Drawing.Color.FromArgb(((int)(255)), ((int)(255)), ((int)(255)));
-            this.GotoDetail.FlatAppearance.MouseDownBackColor = System.Drawing.Color.FromArgb(((int)(255)), ((int)(255)), ((int)(255)));
-            this.GotoDetail.FlatAppearance.MouseOverBackColor = System.Drawing.Color.FromArgb(((int)(255)), ((int)(255)), ((int)(255)));
+            this.GotoDetail.ForeColor = System.Drawing.Color.FromArgb(255, 255, 255);
+            this.GotoDetail.FlatAppearance.BorderColor = System.Drawing.Color.FromArgb(255, 255, 255);
+            this.GotoDetail.FlatAppearance.MouseDownBackColor = System.Drawing.Color.FromArgb(255, 255, 255);
+            this.GotoDetail.FlatAppearance.MouseOverBackColor = System.Drawing.Color.FromArgb(255, 255, 255);
             this.GotoDetail.Name = "GotoDetail";
             this.GotoDetail.Size = new System.Drawing.Size(220, 32);
             this.GotoDetail.Margin = new System.Windows.Forms.Padding(40, 0, 40, 0);
